@@ -17,7 +17,7 @@ namespace UnityEngine {
 	/// <summary>Keeps the bools set; there are no animations to play here.</summary>
 	public class Animator : Behaviour {
 
-		[NonSerialized] readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
 		public void SetBool(string name, bool value) => bools[name] = value;
 

@@ -15,7 +15,7 @@ namespace UnityEngine {
 
 		public virtual string name { get => _name; set => _name = value; }
 
-		/// <summary>Copies a prefab with its children and components, their field values copied.</summary>
+		/// <summary>Copies a prefab with its children and components, their fields copied but the readonly engine state.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			GameObject copy = ((GameObject)original).Copy(null);
 			copy.transform.position = position;
@@ -66,7 +66,7 @@ namespace UnityEngine {
 				Component n = copy.Attach((Component)Activator.CreateInstance(c.GetType(), true));
 				for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if ((f.Attributes & FieldAttributes.NotSerialized) == 0) f.SetValue(n, f.GetValue(c));
+						if (!f.IsInitOnly) f.SetValue(n, f.GetValue(c));
 			}
 			foreach (Transform child in transform.children) child.gameObject.Copy(copy.transform);
 			return copy;
