@@ -1,10 +1,14 @@
 using UnityEngine;
+using GoogleMobileAds.Api;
 
 
 /// <summary>
-/// Ad helper with stub request methods and handlers that only log each event.
+/// Ad helper: requests and shows the interstitial, whose handlers log each event. The banner
+/// request is a stub.
 /// </summary>
 public class publicidad : MonoBehaviour {
+
+	private InterstitialAd interstitial;
 
 	public publicidad(){
 
@@ -12,7 +16,7 @@ public class publicidad : MonoBehaviour {
 
 	private void RequestBanner(){
 		
-		// The ad unit ids are held in locals and not passed on.
+		// The banner's ad unit id is held in a local and not passed on.
 		string adUnitId = "INSERT_ANDROID_BANNER_AD_UNIT_ID_HERE";
 		
 	}
@@ -21,9 +25,20 @@ public class publicidad : MonoBehaviour {
 
 		string adUnitIdI = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
+		interstitial = new InterstitialAd(adUnitIdI);
+		interstitial.OnAdLoaded += HandleInterstitialLoaded;
+		interstitial.OnAdOpening += HandleInterstitialOpened;
+		interstitial.OnAdClosed += HandleInterstitialClosed;
+		interstitial.OnAdLeavingApplication += HandleInterstitialLeftApplication;
+		interstitial.LoadAd(new AdRequest());
+
 	}
 	
 	public void ShowInterstitial(){
+
+		if (interstitial.IsLoaded()) {
+			interstitial.Show();
+		}
 
 	}
 

@@ -335,4 +335,12 @@ public class GameTests : IDisposable {
 		Assert.InRange(Player.sonidoRayos.volume, 0.4f, 0.45f);
 	}
 
+	[Fact]
+	public void Ads_TheInterstitialLoadsAtTheStartAndShows() {
+		Engine.Load("main");
+		Play("wait 0.05");
+		Assert.Contains("HandleInterstitialLoaded event received.", output.ToString());
+		Scenes.ads.ShowInterstitial();
+		Assert.Contains("HandleInterstitialOpened event received\nHandleInterstitialClosed event received", output.ToString().Replace("\r", ""));
+	}
 }
