@@ -448,6 +448,7 @@ public class personajeAI : MonoBehaviour {
 		}
 
 		comienzo = false;
+		StopCoroutine ("posicionamientoInicio");
 		StopCoroutine ("cuentaDistancia");
 
 		//tiempo de espera para dar tiempo a sonido de muerte

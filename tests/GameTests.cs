@@ -158,6 +158,15 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
+	public void Death_WhileDescendingToTheStart_CountsNoDistance() {
+		Engine.Load("main");
+		Play("hold S 0.2");
+		HitGround();
+		Assert.Equal(0, Player.getDistance());
+		Assert.Equal(0, PlayerPrefs.GetInt("recordMaximo"));
+	}
+
+	[Fact]
 	public void Death_OnAPlatform_KeepsAHigherRecordAndSkipsTheAdByProbability() {
 		PlayerPrefs.SetInt("recordMaximo", 1000);
 		StartRun();
