@@ -64,15 +64,10 @@ public class obstaculosAI : MonoBehaviour {
 
 	void Start () {
 
-		// The arrays allocated here are replaced by the ones fusionateArrays returns, so only its
-		// result is kept.
-		_normalWorldAll = new GameObject[_normalWorldThin.Length + _normalWorldWide.Length];
 		_normalWorldAll = fusionateArrays (_normalWorldThin, _normalWorldWide);
 
-		_sweetWorldAll = new GameObject[_sweetWorldThin.Length + _sweetWorldWide.Length];
 		_sweetWorldAll = fusionateArrays (_sweetWorldThin, _sweetWorldWide);
 
-		_terrorWorldAll = new GameObject[_terrorWorldThin.Length + _terrorWorldWide.Length];
 		_terrorWorldAll = fusionateArrays (_terrorWorldThin, _terrorWorldWide);
 
 	}
@@ -208,15 +203,15 @@ public class obstaculosAI : MonoBehaviour {
 					// units from the centre.
 					if(clonePlatform.transform.position.x > 0){
 
-						GameObject clonePlatform2 = Instantiate(thin[Random.Range(0,thin.Length)]
-						                                        , new Vector3(Random.Range(_leftLimit.position.x , -1.3f) , _leftLimit.position.y , 1) 
-						                                        , _leftLimit.transform.rotation) as GameObject;
+						Instantiate(thin[Random.Range(0,thin.Length)]
+						            , new Vector3(Random.Range(_leftLimit.position.x , -1.3f) , _leftLimit.position.y , 1) 
+						            , _leftLimit.transform.rotation);
 					
 					}else{
 						
-						GameObject clonePlatform2 = Instantiate(thin[Random.Range(0,thin.Length)]
-						                                        , new Vector3(Random.Range(1.3f , _rightLimit.position.x) , _leftLimit.position.y , 1) 
-						                                        , _leftLimit.transform.rotation) as GameObject;
+						Instantiate(thin[Random.Range(0,thin.Length)]
+						            , new Vector3(Random.Range(1.3f , _rightLimit.position.x) , _leftLimit.position.y , 1) 
+						            , _leftLimit.transform.rotation);
 					}
 				
 				}else{
@@ -246,9 +241,9 @@ public class obstaculosAI : MonoBehaviour {
 					// The wide one is mirrored when it sits on the left.
 					if(clonePlatform.transform.position.x > 0){
 						
-						GameObject clonePlatform2 = Instantiate(thin[Random.Range(0,thin.Length)]
-						                                        , new Vector3(Random.Range(_leftLimit.position.x , -3) , _leftLimit.position.y , 1) 
-						                                        , _leftLimit.transform.rotation) as GameObject;
+						Instantiate(thin[Random.Range(0,thin.Length)]
+						            , new Vector3(Random.Range(_leftLimit.position.x , -3) , _leftLimit.position.y , 1) 
+						            , _leftLimit.transform.rotation);
 						
 					}else{
 						
@@ -256,9 +251,9 @@ public class obstaculosAI : MonoBehaviour {
 						                                                 clonePlatform.transform.localScale.y ,
 						                                                 clonePlatform.transform.localScale.z);
 						
-						GameObject clonePlatform2 = Instantiate(thin[Random.Range(0,thin.Length)]
-						                                        , new Vector3(Random.Range(3 , _rightLimit.position.x) , _leftLimit.position.y , 1) 
-						                                        , _leftLimit.transform.rotation) as GameObject;
+						Instantiate(thin[Random.Range(0,thin.Length)]
+						            , new Vector3(Random.Range(3 , _rightLimit.position.x) , _leftLimit.position.y , 1) 
+						            , _leftLimit.transform.rotation);
 						
 					}
 					

@@ -36,9 +36,9 @@ public class sheepSpawnControl : MonoBehaviour {
 		while(true){
 
 			float randomXPos = Random.Range(_leftPivot.position.x , _rightPivot.position.x);
-			GameObject clone = Instantiate(_prefabSheep , 
-			                               new Vector3(randomXPos , _leftPivot.transform.position.y , 0) , 
-			                               _leftPivot.rotation )as GameObject;
+			Instantiate(_prefabSheep , 
+			            new Vector3(randomXPos , _leftPivot.transform.position.y , 0) , 
+			            _leftPivot.rotation );
 
 			yield return new WaitForSeconds(Random.Range(_minSpawnRate , _maxSpawnRate));
 
